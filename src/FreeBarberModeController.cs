@@ -22,8 +22,7 @@ public class FreeBarberModeController : MonoBehaviour
     public GameObject viewport;
     public GameObject Camera;
     /// <summary>
-    /// Nothing here sets this, so it stays 0 unless other code assigns it; at 0 GenaratePrefab
-    /// matches no case and spawns nothing.
+    /// Set on Start: the saved task after a restart, else a random one from 1 to 5.
     /// </summary>
     private int randomSelectonOfTypeTask;
 
@@ -37,6 +36,12 @@ public class FreeBarberModeController : MonoBehaviour
 
     void Awake()
     {
+    }
+
+    void Start()
+    {
+        randomSelectonOfTypeTask = PlayerPrefs.GetInt(Utility.IsRestartFreeMode, 0) == 1 ? PlayerPrefs.GetInt(Utility.FREEMODE_RANDOMNUMBER) : UnityEngine.Random.Range(1, 6);
+        GenaratePrefab();
     }
 
     public void GenaratePrefab()

@@ -124,6 +124,11 @@ public class Tools : MonoBehaviour
         }
     }
 
+    void OnTriggerEnter(Collider other)
+    {
+        CollideObject(other);
+    }
+
     public void CollideObject(Collider other)
     {
         // Hits only count while the tool is held, not while it slides back.

@@ -1,0 +1,10 @@
+/// <summary>
+/// The colour of a beard piece.
+/// </summary>
+public enum BeardColor
+{
+	Black,
+	Brown,
+	Blond,
+	Grey
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// One task of a level objective.
+/// </summary>
+[Serializable]
+public class Task
+{
+}
