@@ -1,5 +1,4 @@
 // Stand-in for the TouchScript asset's namespace, which two scripts name but do not use.
 namespace TouchScript.Gestures
 {
-    internal class Gesture { }
 }
