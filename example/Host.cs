@@ -237,9 +237,15 @@ public static class Host
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
-        if (parent != null) go.transform.SetParent(parent.transform);
-        if (parent == null && active) roots.Add(go);
-        if (parent != null) go.SetActive(active);
+        if (parent == null)
+        {
+            if (active) roots.Add(go);
+        }
+        else
+        {
+            go.transform.SetParent(parent.transform);
+            go.SetActive(active);
+        }
         return go;
     }
 

@@ -75,13 +75,11 @@ public class GameManager : MonoBehaviour
 		for (int i = 0; i < beardParent.childCount; i++)
 		{
 			GameObject piece = beardParent.GetChild(i).gameObject;
-			if (piece.GetComponent<Beard>() != null)
+			Beard beard = piece.GetComponent<Beard>();
+			Hair hair = piece.GetComponent<Hair>();
+			if (beard != null || hair != null)
 			{
-				allBeardDetails.Add(new BeardDetails { name = piece.name, type = piece.GetComponent<Beard>().type });
-			}
-			else if (piece.GetComponent<Hair>() != null)
-			{
-				allBeardDetails.Add(new BeardDetails { name = piece.name, type = piece.GetComponent<Hair>().type });
+				allBeardDetails.Add(new BeardDetails { name = piece.name, type = beard != null ? beard.type : hair.type });
 			}
 		}
 	}

@@ -130,7 +130,7 @@ namespace UnityEngine
 
         internal void Remove()
         {
-            if (activeInHierarchy) Propagate(false);
+            SetActive(false);
             transform.SetParent(null);
             foreach (Transform child in transform.children.ToList()) child.gameObject.Remove();
             foreach (Component c in components) c.destroyed = true;
