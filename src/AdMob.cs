@@ -30,6 +30,7 @@ public class AdMob : MonoBehaviour
         {
             // If that is the case, we destroy other instances
             Destroy(gameObject);
+            return;
         }
         else
         {
@@ -47,8 +48,6 @@ public class AdMob : MonoBehaviour
         this.unityAddId = "YOUR_UNITY_ADS_GAME_ID_2";
 
 
-        // A duplicate that was just destroyed still runs the rest of Awake, so it requests ads and
-        // adds an AdinCube handler before it goes away.
         RequestBanner();
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
         RequestInterstitial();
@@ -58,8 +57,8 @@ public class AdMob : MonoBehaviour
         AdinCube.SetAndroidAppKey("YOUR_ADINCUBE_APP_KEY");
         AdinCube.Interstitial.Init();
         AdinCube.Rewarded.Fetch();
-        // Static event: each AdMob that reaches this line adds one more handler, and a completed
-        // AdinCube video then fires OnUnityAdFinished once per handler.
+        // Static event: only the kept instance reaches this line, so a completed AdinCube video
+        // fires OnUnityAdFinished once.
         AdinCubeRewardedEventManager.OnAdCompleted += OnAdCompleted;
     }
 
@@ -210,6 +209,7 @@ public class AdMob : MonoBehaviour
         //Add Event for interstial ads
         this.interstitial.OnAdOpening += HandleInterstitialOpened;
         //Add Event for interstial ads
+        this.interstitial.OnAdClosed += HandleInterstitialClosing;
         this.interstitial.OnAdClosed += HandleInterstitialClosed;
         //Add Event for interstial ads
         this.interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
@@ -238,7 +238,7 @@ public class AdMob : MonoBehaviour
     }
 
     /// <summary>
-    /// Not subscribed in RequestInterstitial, so OnCloseIntestitial is never raised from here.
+    /// Runs on OnAdClosed before HandleInterstitialClosed and raises OnCloseIntestitial.
     /// </summary>
     void HandleInterstitialClosing(object sender, EventArgs args)
     {

@@ -26,6 +26,7 @@ public class FacebookAudienceNetwork : MonoBehaviour
         {
             // If that is the case, we destroy other instances
             Destroy(gameObject);
+            return;
         }
         else
         {
@@ -82,6 +83,7 @@ public class FacebookAudienceNetwork : MonoBehaviour
         Debug.Log("Show banner FAN : " + isLoadedBanner);
         if (isLoadedBanner)
         {
+            AdinCube.Banner.Hide();
             // The 0 is the vertical placement passed to AdView.Show.
             adView.Show(0);
         }
@@ -92,11 +94,12 @@ public class FacebookAudienceNetwork : MonoBehaviour
     }  
     /// <summary>
     /// Hiding disposes the view and loads a new one, so the banner is unloaded until AdViewDidLoad
-    /// fires again.
+    /// fires again. The AdinCube fallback banner is hidden too.
     /// </summary>
     public void HideBanner()
     {
         Debug.Log("Hide banner FAN : " + isLoadedBanner);
+        AdinCube.Banner.Hide();
         if (isLoadedBanner)
         {
             adView.Dispose();

@@ -43,7 +43,16 @@ public static class AdinCube
 
         public enum Position { Bottom }
 
-        public static void Show(Size size, Position position) { Debug.Log("AdinCube banner shown"); }
+        // Whether the banner is on screen.
+        public static bool showing;
+
+        public static void Show(Size size, Position position)
+        {
+            showing = true;
+            Debug.Log("AdinCube banner shown");
+        }
+
+        public static void Hide() { showing = false; }
     }
 }
 

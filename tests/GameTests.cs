@@ -56,6 +56,20 @@ public class GameTests
     }
 
     [Fact]
+    public void FallbackBannerGoesWhenTheAdMobBannerArrivesLate()
+    {
+        GoogleMobileAds.Api.AdMobAd.hasAds = false;
+        AudienceNetwork.AudienceNetworkAd.hasAds = false;
+        Host.Boot();
+        Play("AdMob ShowBannerAd");
+        // The SDK's callback when the banner request comes back.
+        AdMob.instance.HandleAdLoaded(null, EventArgs.Empty);
+        Play("AdMob ShowBannerAd");
+        Assert.Equal(new[] { "AdinCube banner shown", "AdMob banner shown" }, Shown());
+        Assert.False(AdinCube.Banner.showing);
+    }
+
+    [Fact]
     public void AdMobInterstitialPausesTheGameUntilClosedThenAnotherLoads()
     {
         Host.Boot();
