@@ -57,7 +57,7 @@ public class FreeBarberModeController : MonoBehaviour
                 createPrefabForFreeMode = (GameObject)Instantiate(Resources.Load(BeardCutLoad));
                 // The child path depends on the prefab's hierarchy and must be set before
                 // GetAllBeardDetails reads beardParent.
-                GameManager.instance.beardParent = createPrefabForFreeMode.transform.GetChild(0).transform.GetChild(1).transform;
+                GameManager.instance.beardParent = createPrefabForFreeMode.transform.GetChild(0).GetChild(1);
                 GameManager.instance.GetAllBeardDetails();
                 ActiveUiButtons(0);
                 ActiveUiButtons(1);
@@ -72,7 +72,7 @@ public class FreeBarberModeController : MonoBehaviour
             case 2:
                 Debug.Log("2");
                 createPrefabForFreeMode = (GameObject)Instantiate(Resources.Load(beardCutWidRazor));
-                GameManager.instance.beardParent = createPrefabForFreeMode.transform.GetChild(3).transform;
+                GameManager.instance.beardParent = createPrefabForFreeMode.transform.GetChild(3);
                 GameManager.instance.GetAllBeardDetails();
                 ActiveUiButtons(0);
                 ActiveUiButtons(1);
@@ -85,7 +85,7 @@ public class FreeBarberModeController : MonoBehaviour
                 Debug.Log("3");
                 createPrefabForFreeMode = (GameObject)Instantiate(Resources.Load(beardCutWidScissor));
                 Debug.Log(createPrefabForFreeMode.transform.GetChild(3).gameObject.name);
-                GameManager.instance.beardParent = createPrefabForFreeMode.transform.GetChild(3).transform;
+                GameManager.instance.beardParent = createPrefabForFreeMode.transform.GetChild(3);
                 GameManager.instance.GetAllBeardDetails();
                 ActiveUiButtons(0);
                 ActiveUiButtons(1);
@@ -129,13 +129,13 @@ public class FreeBarberModeController : MonoBehaviour
                 createPrefabForFreeMode = (GameObject)Instantiate(Resources.Load(hairCutScissor));
                 // A new HairToolController is added on every call; GetComponent below returns the
                 // first one, which is a different one if an earlier call already added one.
-                var hairToolController = this.transform.gameObject.AddComponent<HairToolController>();
+                var hairToolController = gameObject.AddComponent<HairToolController>();
                 hairToolController.uiTools = new List<GameObject>();
                 foreach (GameObject tool in uibuttonsForhairToolController)
                 {
-                    Debug.Log(tool.gameObject.name);
+                    Debug.Log(tool.name);
 
-                    hairToolController.uiTools.Add(tool.gameObject);
+                    hairToolController.uiTools.Add(tool);
                 }
                 // Child 4 of the prefab must hold the short hair before Countinghair runs.
                 this.gameObject.GetComponent<HairToolController>().allShortHairParent = createPrefabForFreeMode.transform.GetChild(4).gameObject;

@@ -21,7 +21,7 @@ public class ShopItem : MonoBehaviour
 		AdMob.instance.OnUnityAdFinished += OnCompletePurchase;
 		UnityInApp.instance.OnPurchaseComplete += OnCompletePurchase;
 
-		coinText.text = coinAmount.ToString() + " Coins";
+		coinText.text = coinAmount + " Coins";
 		if (notEnoughCoinPanel) notEnoughCoinPanel.SetActive(false);
 		if (currencyText)
 		{

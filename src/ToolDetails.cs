@@ -46,7 +46,7 @@ public class ToolDetails : MonoBehaviour
 		if (toolName == this.toolName.ToString())
 		{
 			// The unlock flag key is the bare enum name, as written by ShopItem.Buy.
-			isUnlocked = Convert.ToBoolean(PlayerPrefs.GetInt( toolName.ToString(), 0));
+			isUnlocked = Convert.ToBoolean(PlayerPrefs.GetInt( toolName, 0));
 			if (lockObj != null)
 			{
 				lockObj.SetActive(!isUnlocked);

@@ -126,9 +126,8 @@ public static class Utility
 
     public static List<BeardDetails> Difference(List<BeardDetails> list1, List<BeardDetails> list2)
     {
-        List<BeardDetails> diff = new List<BeardDetails>();  // List to hold result
         var common = FindCommon(list1, list2);
-        diff = list1.ToList();
+        List<BeardDetails> diff = list1.ToList();  // List to hold result
 
         // Removes every list1 entry for which common.Contains returns true.
         diff.RemoveAll(item => common.Contains(item));
