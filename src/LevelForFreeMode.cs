@@ -47,9 +47,9 @@ public class LevelForFreeMode : MonoBehaviour
 		// allLevelObjective is zero-based, hence index - 1.
 		LevelController.instance.currentLevelObjective = DeepCopy(LevelController.instance.allLevelObjective[index - 1]);
 		LevelController.instance.currentTask = LevelController.instance.currentLevelObjective.allTask[0];
-		SceneManagement.instance.LoadScene("UpdateFreeMode");
+		SceneManagement.instance.LoadScene(Utility.FREE_MODE);
 		LevelController.instance.freemode = true;
-		Utility.GAME_PLAY = "UpdateFreeMode";
+		Utility.GAME_PLAY = Utility.FREE_MODE;
 	}
 
 	/// <summary>
